@@ -1,0 +1,182 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using AssinaturaDigital_CyneLor;
+using AssinaturaDigital_CyneLor.UserControls.Auxiliares;
+using Xunit;
+
+namespace Testes
+{
+    // The program's own forms under Xvfb: MsgBox, frmLogin (against the stand-in services at the
+    // App.config address, started by .ci/run) and frmGovBr. Handlers are called by reflection; a
+    // WinForms timer answers the modal MsgBox and frmVisualizar opened on the test's thread.
+    public class FormulariosTestes
+    {
+        class Tela
+        {
+            public List<string> Mensagens = new List<string>();
+            public List<string> Titulos = new List<string>();
+            public int Visualizacoes;
+        }
+
+        static Tela NaTela(Action acao)
+        {
+            Tela tela = new Tela();
+            Exception erro = null;
+            Thread t = new Thread(() =>
+            {
+                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    // Only forms of this thread: other test classes may open their own.
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !f.InvokeRequired).ToList())
+                    {
+                        if (f is MsgBox)
+                        {
+                            tela.Titulos.Add(Achar<Label>(f, "lblTitulo").Text);
+                            tela.Mensagens.Add(Achar<Label>(f, "lblMensagem").Text);
+                            Assert.NotNull(Achar<PictureBox>(f, "imgTipo").Image);
+                            Achar<Button>(f, "cmdOk").PerformClick();
+                        }
+                        else if (f is frmVisualizar)
+                        {
+                            tela.Visualizacoes++;
+                            f.Close();
+                        }
+                    }
+                };
+                timer.Start();
+                try { acao(); }
+                catch (Exception ex) { erro = ex; }
+                timer.Stop();
+            });
+            t.SetApartmentState(ApartmentState.STA);
+            t.Start();
+            t.Join();
+            if (erro != null) throw new Exception("Erro na tela", erro);
+            return tela;
+        }
+
+        static T Achar<T>(Control c, string nome) where T : Control
+        {
+            return (T)c.Controls.Find(nome, true)[0];
+        }
+
+        static void Clicar(Form f, string handler)
+        {
+            f.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
+        }
+
+        [Fact]
+        public void MsgBox_CadaTipoMostraSeuTituloEFechaComOk()
+        {
+            DialogResult[] resultados = new DialogResult[4];
+            Tela tela = NaTela(() =>
+            {
+                int i = 0;
+                foreach (MsgBox.enTipo tipo in new[] { MsgBox.enTipo.Error, MsgBox.enTipo.Info, MsgBox.enTipo.Warning, MsgBox.enTipo.Success })
+                {
+                    MsgBox m = new MsgBox();
+                    m.ShowMessage(tipo, "Mensagem " + tipo);
+                    resultados[i++] = m.DialogResult;
+                }
+            });
+            Assert.Equal(new[] { "Mensagem Error", "Mensagem Info", "Mensagem Warning", "Mensagem Success" }, tela.Mensagens);
+            Assert.Equal(new[] { "Erro", "Informação", "Atenção", "Sucesso" }, tela.Titulos);
+            Assert.All(resultados, r => Assert.Equal(DialogResult.OK, r));
+        }
+
+        [Fact]
+        public void Login_SemUsuarioOuSemSelecaoAvisa()
+        {
+            Tela tela = NaTela(() =>
+            {
+                using (frmLogin f = new frmLogin())
+                {
+                    Achar<TextBox>(f, "txtUsuario").Text = "maria";
+                    Clicar(f, "cmdEntrar_Click");
+                    Clicar(f, "cmdAbrir_Click");
+                }
+            });
+            Assert.Equal(new[] { "Informe o usuário e a senha!", "Selecione um documento na lista!" }, tela.Mensagens);
+        }
+
+        [Fact]
+        public void Login_SenhaErradaRecusada()
+        {
+            int itens = -1;
+            Tela tela = NaTela(() =>
+            {
+                using (frmLogin f = new frmLogin())
+                {
+                    Achar<TextBox>(f, "txtUsuario").Text = "maria";
+                    Achar<TextBox>(f, "txtSenha").Text = "errada";
+                    Clicar(f, "cmdEntrar_Click");
+                    itens = Achar<ListView>(f, "lstDocumentos").Items.Count;
+                }
+            });
+            Assert.Equal(new[] { "Usuário ou senha inválidos!" }, tela.Mensagens);
+            Assert.Equal(0, itens);
+            Assert.Equal("", UserInformations.SEG_Usuario_ID);
+        }
+
+        // maria is an internal user (no CORP_Pessoa_ID), fornecedor a supplier. The list is what
+        // still waits for the user (other tests may sign a sample document first). Opening one
+        // shows the viewer, and the list is read again after.
+        [Theory]
+        [InlineData("maria", "10", "")]
+        [InlineData("fornecedor", "20", "77")]
+        public void Login_BoaEntradaListaEAbreDocumentos(string usuario, string segUsuarioId, string corpPessoaId)
+        {
+            List<string> nomes = null;
+            int depois = -1;
+            Tela tela = NaTela(() =>
+            {
+                using (frmLogin f = new frmLogin())
+                {
+                    f.Show();
+                    Achar<TextBox>(f, "txtUsuario").Text = usuario;
+                    Achar<TextBox>(f, "txtSenha").Text = "1234";
+                    Clicar(f, "cmdEntrar_Click");
+                    Assert.Equal(segUsuarioId, UserInformations.SEG_Usuario_ID);
+                    Assert.Equal(corpPessoaId, UserInformations.CORP_Pessoa_ID);
+                    ListView lst = Achar<ListView>(f, "lstDocumentos");
+                    nomes = lst.Items.Cast<ListViewItem>().Select(i => i.Text).ToList();
+                    lst.Items[0].Selected = true;
+                    Clicar(f, "cmdAbrir_Click");
+                    depois = lst.Items.Count;
+                    f.Close();
+                }
+            });
+            var ws = new AssinaturaDigital_CyneLor.webServiceI2GovContratos.WebServiceI2GovContratosSoapClient();
+            var pendentes = ws.ConsultarDocumentos(ClGeral.BindLink(segUsuarioId), ClGeral.BindLink(corpPessoaId), ClGeral.BindLink("quasara-i2gov"));
+            ws.Close();
+            Assert.Empty(tela.Mensagens);
+            Assert.NotEmpty(nomes);
+            Assert.Equal(pendentes.Rows.Cast<System.Data.DataRow>().Select(r => r["Nome"].ToString()), nomes);
+            Assert.Equal(1, tela.Visualizacoes);
+            Assert.Equal(nomes.Count, depois);
+        }
+
+        [Fact]
+        public void GovBr_EnviarSemArquivoAvisaEFicaAberto()
+        {
+            DialogResult resultado = DialogResult.None;
+            Tela tela = NaTela(() =>
+            {
+                using (frmGovBr f = new frmGovBr())
+                {
+                    f.GED_AssinaturaDigital_ID = "1";
+                    Clicar(f, "cmdEnviar_Click");
+                    resultado = f.DialogResult;
+                    Assert.Equal("", f.m_PathAssinado);
+                }
+            });
+            Assert.Equal(new[] { "Você precisa selecionar o documento assinado no e-Gov no PASSO 2!" }, tela.Mensagens);
+            Assert.Equal(DialogResult.None, resultado);
+        }
+    }
+}
