@@ -178,5 +178,94 @@ namespace Testes
             Assert.Equal(new[] { "Você precisa selecionar o documento assinado no e-Gov no PASSO 2!" }, tela.Mensagens);
             Assert.Equal(DialogResult.None, resultado);
         }
+
+        [Fact]
+        public void Visualizar_BaixaEMostraOuAvisaQueNaoAchou()
+        {
+            string fonte = null;
+            Tela tela = NaTela(() =>
+            {
+                using (frmVisualizar f = new frmVisualizar())
+                {
+                    f.Exibir("2", "Termo", "contratos/contrato2.pdf", false);
+                    fonte = f.webView.Source.LocalPath;
+                }
+                using (frmVisualizar f = new frmVisualizar())
+                    f.Exibir("9", "Outro", "contratos/inexistente.pdf", false);
+            });
+            Assert.Equal("contrato2.pdf", System.IO.Path.GetFileName(fonte));
+            Assert.True(System.IO.File.Exists(fonte));
+            Assert.Equal(new[] { "Arquivo não localizado!" }, tela.Mensagens);
+        }
+
+        // Document 2 as the internal user: one responsible person, preselected; the signers
+        // listed; signing without a responsible person or without a certificate warns.
+        [Fact]
+        public void Assinar_ListaResponsaveisESituacaoEConfereOsPassos()
+        {
+            UserInformations.SEG_Usuario_ID = "10";
+            UserInformations.CORP_Pessoa_ID = "";
+            string responsavel = null;
+            int situacoes = 0;
+            Tela tela = NaTela(() =>
+            {
+                using (frmAssinar f = new frmAssinar())
+                {
+                    f.GED_AssinaturaDigital_ID = "2";
+                    f.PesquisarSituacao();
+                    f.PesquisarResponsavel();
+                    ComboBox cmb = Achar<ComboBox>(f, "cmbResponsavel");
+                    responsavel = cmb.SelectedItem.ToString();
+                    situacoes = Achar<ListView>(f, "lstSituacao").Items.Count;
+                    cmb.SelectedIndex = 0;
+                    Clicar(f, "cmdAssinar_Click");
+                    cmb.SelectedIndex = 1;
+                    Achar<ListView>(f, "lstCertificados").SelectedItems.Clear();
+                    Clicar(f, "cmdAssinar_Click");
+                }
+            });
+            Assert.Equal("MARIA DA SILVA - CPF: 12345678901", responsavel);
+            Assert.Equal(2, situacoes);
+            Assert.Equal(new[] { "Você precisa selecionar o responsável pela assinatura no PASSO 1!",
+                "Você precisa selecionar um certificado para assinar o documento!" }, tela.Mensagens);
+        }
+
+        // The e-Gov path: the chosen file is uploaded for document 2 as the internal user, and
+        // the signing screen then shows that signer as signed (image 1).
+        [Fact]
+        public void GovBr_EnviaOArquivoEscolhidoEMarcaAssinado()
+        {
+            UserInformations.SEG_Usuario_ID = "10";
+            UserInformations.CORP_Pessoa_ID = "";
+            var wsArquivo = new AssinaturaDigital_CyneLor.webServiceZenroTecContratos.WebServiceZenroTecContratosSoapClient();
+            string arquivo = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "assinado-egov.pdf");
+            System.IO.File.WriteAllBytes(arquivo, wsArquivo.GetDocument(ClGeral.BindLink("contratos/contrato2.pdf"), ClGeral.BindLink("quasara-zenrotec")));
+            wsArquivo.Close();
+            DialogResult resultado = DialogResult.None;
+            string pathAssinado = null;
+            int imagem = -1;
+            Tela tela = NaTela(() =>
+            {
+                using (frmGovBr f = new frmGovBr())
+                {
+                    f.GED_AssinaturaDigital_ID = "2";
+                    f.m_PathOrigem = arquivo;
+                    Achar<TextBox>(f, "txtArquivo").Text = arquivo;
+                    Clicar(f, "cmdEnviar_Click");
+                    resultado = f.DialogResult;
+                    pathAssinado = f.m_PathAssinado;
+                }
+                using (frmAssinar a = new frmAssinar())
+                {
+                    a.GED_AssinaturaDigital_ID = "2";
+                    a.PesquisarSituacao();
+                    imagem = Achar<ListView>(a, "lstSituacao").Items.Cast<ListViewItem>().First(i => i.Text == "MARIA DA SILVA").ImageIndex;
+                }
+            });
+            Assert.Equal(new[] { "Documento assinado enviado com sucesso!" }, tela.Mensagens);
+            Assert.Equal(DialogResult.OK, resultado);
+            Assert.Equal(arquivo, pathAssinado);
+            Assert.Equal(1, imagem);
+        }
     }
 }

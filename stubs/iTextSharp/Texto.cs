@@ -1,6 +1,6 @@
 // Stand-in for iTextSharp 5 (iTextSharp.text: Rectangle, Font, Image, Element), which no registry
 // serves here. Only the members the program calls; the PNG is read when the stamp is drawn
-// (PdfStamper.cs).
+// (PdfSignatureAppearance.cs).
 using System.IO;
 
 namespace iTextSharp.text
