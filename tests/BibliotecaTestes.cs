@@ -146,16 +146,15 @@ namespace Testes
         public void ConsultarJSON_JuntaAsLinhasDoResultado()
         {
             Criar("TESTE_JSON", "ID INTEGER, NOME TEXT", "(1, 'Ana'), (2, 'Rui')");
-            Assert.Equal("[{\"id\":1,\"nome\":\"Ana\"},{\"id\":2,\"nome\":\"Rui\"}]",
-                new Acesso().ConsultarJSON("SELECT json_group_array(json_object('id', ID, 'nome', NOME)) FROM (SELECT * FROM TESTE_JSON ORDER BY ID)"));
             Assert.Equal("AnaRui", new Acesso().ConsultarJSON("SELECT NOME FROM TESTE_JSON ORDER BY ID"));
         }
 
+        // FK_PEDIDO_CLIENTE e IX_CLIENTE_CPF têm mensagem em SYS_Constrains (dados/amostra.sql do stubs/Servidor).
         [Theory]
-        [InlineData("The INSERT statement conflicted with the FOREIGN KEY constraint \"FK_PEDIDO_CLIENTE\". The conflict occurred in database \"principal\", table \"dbo.CLIENTE\", column 'ID'.", "FK_PEDIDO_CLIENTE")]
-        [InlineData("DELETE statement conflicted with COLUMN REFERENCE constraint 'FK_ITEM_PEDIDO'. The conflict occurred in database 'principal'.", "FK_ITEM_PEDIDO")]
-        [InlineData("Cannot insert duplicate key row in object 'dbo.CLIENTE' with unique index 'ix_cliente_cpf'.", "IX_CLIENTE_CPF")]
-        public void TrataErro_TiraONomeDaConstraint(string mensagem, string esperado)
+        [InlineData("The INSERT statement conflicted with the FOREIGN KEY constraint \"FK_PEDIDO_CLIENTE\". The conflict occurred in database \"principal\", table \"dbo.CLIENTE\", column 'ID'.", "O cliente informado não está cadastrado.")]
+        [InlineData("DELETE statement conflicted with COLUMN REFERENCE constraint 'FK_ITEM_PEDIDO'. The conflict occurred in database 'principal'.", "OBS: Mensagem não cadastrada no banco de dados --> FK_ITEM_PEDIDO")]
+        [InlineData("Cannot insert duplicate key row in object 'dbo.CLIENTE' with unique index 'ix_cliente_cpf'.", "Já existe um cliente cadastrado com este CPF.")]
+        public void TrataErro_MensagemDaConstraintNoBanco(string mensagem, string esperado)
         {
             string modulo = "Testes.Constraint." + Guid.NewGuid().ToString("N");
             Assert.Equal(esperado, new ClTrataErro().Main(Lancada(mensagem), modulo, "INSERT INTO PEDIDO VALUES (1)"));

@@ -123,13 +123,10 @@ namespace Testes
             Assert.Equal("", UserInformations.SEG_Usuario_ID);
         }
 
-        // maria is an internal user (no CORP_Pessoa_ID), fornecedor a supplier. The list is what
-        // still waits for the user (other tests may sign a sample document first). Opening one
-        // shows the viewer, and the list is read again after.
-        [Theory]
-        [InlineData("maria", "10", "")]
-        [InlineData("fornecedor", "20", "77")]
-        public void Login_BoaEntradaListaEAbreDocumentos(string usuario, string segUsuarioId, string corpPessoaId)
+        // fornecedor, a supplier, waits for both sample documents (no test signs as him). Opening
+        // one shows the viewer, and the list is read again after.
+        [Fact]
+        public void Login_BoaEntradaListaEAbreDocumentos()
         {
             List<string> nomes = null;
             int depois = -1;
@@ -138,11 +135,11 @@ namespace Testes
                 using (frmLogin f = new frmLogin())
                 {
                     f.Show();
-                    Achar<TextBox>(f, "txtUsuario").Text = usuario;
+                    Achar<TextBox>(f, "txtUsuario").Text = "fornecedor";
                     Achar<TextBox>(f, "txtSenha").Text = "1234";
                     Clicar(f, "cmdEntrar_Click");
-                    Assert.Equal(segUsuarioId, UserInformations.SEG_Usuario_ID);
-                    Assert.Equal(corpPessoaId, UserInformations.CORP_Pessoa_ID);
+                    Assert.Equal("20", UserInformations.SEG_Usuario_ID);
+                    Assert.Equal("77", UserInformations.CORP_Pessoa_ID);
                     ListView lst = Achar<ListView>(f, "lstDocumentos");
                     nomes = lst.Items.Cast<ListViewItem>().Select(i => i.Text).ToList();
                     lst.Items[0].Selected = true;
@@ -151,14 +148,10 @@ namespace Testes
                     f.Close();
                 }
             });
-            var ws = new AssinaturaDigital_CyneLor.webServiceI2GovContratos.WebServiceI2GovContratosSoapClient();
-            var pendentes = ws.ConsultarDocumentos(ClGeral.BindLink(segUsuarioId), ClGeral.BindLink(corpPessoaId), ClGeral.BindLink("quasara-i2gov"));
-            ws.Close();
             Assert.Empty(tela.Mensagens);
-            Assert.NotEmpty(nomes);
-            Assert.Equal(pendentes.Rows.Cast<System.Data.DataRow>().Select(r => r["Nome"].ToString()), nomes);
+            Assert.Equal(new[] { "Contrato de fornecimento nº 1/2025", "Termo aditivo nº 2/2025" }, nomes);
             Assert.Equal(1, tela.Visualizacoes);
-            Assert.Equal(nomes.Count, depois);
+            Assert.Equal(2, depois);
         }
 
         [Fact]

@@ -1,5 +1,5 @@
-// Stand-in sample data for the contracts web services (see ServidorSoap.cs): creates their tables
-// and rows from dados/amostra.sql on a new banco.db and copies the sample documents (dados/*.pdf)
+// Stand-in sample data for the contracts web services (see ServidorSoap.cs) and the SQL Server (see
+// ServidorTds.cs): creates their tables and rows from dados/amostra.sql on a new banco.db and copies the sample documents (dados/*.pdf)
 // into the documents folder.
 using System;
 using System.IO;

@@ -1,7 +1,9 @@
 // Stand-in for Microsoft SQL Server: a TDS 7.4 listener on the loopback that runs each SQL batch on
 // SQLite (Microsoft.Data.Sqlite, one file for every catalog) and answers with its result sets, row
-// counts and errors. PRELOGIN without encryption, LOGIN7 with any user, SQL batches; RPC requests
-// are answered with an error. DB_NAME() gives the catalog named in the login.
+// counts and errors. PRELOGIN without encryption, LOGIN7 with any user, SQL batches and the RPC
+// sp_executesql (NVARCHAR values bound as SQLite parameters). EXEC/EXECUTE <procedure> <arguments>
+// runs the body kept in the sample table sys_procedimento, the arguments given by position.
+// DB_NAME() gives the catalog named in the login.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -9,6 +11,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Microsoft.Data.Sqlite;
 
@@ -55,7 +58,7 @@ namespace Servidor
                             case 0x10: catalogo = Login(w, corpo); break;
                             case 0x01: Lote(w, corpo, arquivoBanco, catalogo); break;
                             case 0x06: Done(w, 0x20, 0, 0); break;
-                            case 0x03: Erro(w, "RPC não suportado"); break;
+                            case 0x03: Rpc(w, corpo, arquivoBanco, catalogo); break;
                             default: Erro(w, "Pedido TDS não suportado: " + tipo); break;
                         }
                         Enviar(rede, saida.ToArray());
@@ -148,6 +151,90 @@ namespace Servidor
         {
             int cabecalhos = BitConverter.ToInt32(corpo, 0);
             string sql = Encoding.Unicode.GetString(corpo, cabecalhos, corpo.Length - cabecalhos);
+            Executar(w, sql, new Dictionary<string, object>(), arquivoBanco, catalogo, false);
+        }
+
+        // RPC sp_executesql (pelo id 10 ou pelo nome): o comando, as declarações e os valores.
+        static void Rpc(BinaryWriter w, byte[] corpo, string arquivoBanco, string catalogo)
+        {
+            var r = new BinaryReader(new MemoryStream(corpo));
+            r.BaseStream.Position = r.ReadInt32();
+            int tamanho = r.ReadUInt16();
+            string procedimento = tamanho == 0xFFFF ? "id " + r.ReadUInt16() : Encoding.Unicode.GetString(r.ReadBytes(2 * tamanho));
+            r.ReadUInt16();
+            if (procedimento != "id 10" && !procedimento.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase))
+            {
+                Erro(w, "RPC não suportado: " + procedimento);
+                return;
+            }
+            var parametros = new List<KeyValuePair<string, object>>();
+            while (r.BaseStream.Position < r.BaseStream.Length)
+            {
+                string nome = Encoding.Unicode.GetString(r.ReadBytes(2 * r.ReadByte()));
+                r.ReadByte();
+                byte tipo = r.ReadByte();
+                if (tipo != 0xE7)
+                {
+                    Erro(w, "Tipo de parâmetro não suportado: 0x" + tipo.ToString("X2"));
+                    return;
+                }
+                parametros.Add(new KeyValuePair<string, object>(nome, NVarChar(r)));
+            }
+            var valores = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+            for (int i = 2; i < parametros.Count; i++) valores[parametros[i].Key] = parametros[i].Value;
+            Executar(w, (string)parametros[0].Value, valores, arquivoBanco, catalogo, true);
+        }
+
+        // Valor NVARCHAR de um parâmetro: tamanho máximo, collation e o valor (em PLP quando (max)).
+        static object NVarChar(BinaryReader r)
+        {
+            int maximo = r.ReadUInt16();
+            r.ReadBytes(5);
+            if (maximo != 0xFFFF)
+            {
+                int n = r.ReadUInt16();
+                return n == 0xFFFF ? DBNull.Value : (object)Encoding.Unicode.GetString(r.ReadBytes(n));
+            }
+            if (r.ReadUInt64() == ulong.MaxValue) return DBNull.Value;
+            var valor = new MemoryStream();
+            for (int n; (n = r.ReadInt32()) > 0; ) valor.Write(r.ReadBytes(n), 0, n);
+            return Encoding.Unicode.GetString(valor.ToArray());
+        }
+
+        static readonly Regex Exec = new Regex(@"^\s*EXEC(UTE)?\s+(\w+)\s*(.*?)[\s;]*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+
+        // Um procedimento da amostra: o corpo de sys_procedimento, com cada argumento (um parâmetro
+        // @nome ou um valor literal) no parâmetro do procedimento da mesma posição.
+        static void Procedimento(SqliteCommand cmd, Match exec, Dictionary<string, object> valores)
+        {
+            cmd.CommandText = "SELECT parametros, corpo FROM sys_procedimento WHERE nome = $nome";
+            cmd.Parameters.AddWithValue("$nome", exec.Groups[2].Value);
+            string[] nomes;
+            string corpo;
+            using (var r = cmd.ExecuteReader())
+            {
+                if (!r.Read()) throw new SqliteException("Procedimento não encontrado: " + exec.Groups[2].Value, 1);
+                nomes = r.GetString(0).Split(',');
+                corpo = r.GetString(1);
+            }
+            cmd.CommandText = corpo;
+            cmd.Parameters.Clear();
+            string[] argumentos = exec.Groups[3].Value == "" ? new string[0] : exec.Groups[3].Value.Split(',');
+            if (argumentos.Length != nomes.Length) throw new SqliteException("O procedimento " + exec.Groups[2].Value + " espera " + nomes.Length + " argumento(s)", 1);
+            for (int i = 0; i < nomes.Length; i++)
+            {
+                string a = argumentos[i].Trim();
+                if (a.StartsWith("N'", StringComparison.OrdinalIgnoreCase)) a = a.Substring(1);
+                object v = a;
+                if (a.StartsWith("@") && !valores.TryGetValue(a, out v)) throw new SqliteException("Parâmetro não declarado: " + a, 1);
+                if (a.Length > 1 && a.StartsWith("'") && a.EndsWith("'")) v = a.Substring(1, a.Length - 2).Replace("''", "'");
+                cmd.Parameters.AddWithValue(nomes[i].Trim(), v);
+            }
+        }
+
+        // Roda o comando no SQLite; numa RPC as respostas vão como DONEINPROC, RETURNSTATUS e DONEPROC.
+        static void Executar(BinaryWriter w, string sql, Dictionary<string, object> valores, string arquivoBanco, string catalogo, bool rpc)
+        {
             try
             {
                 using (var con = new SqliteConnection("Data Source=" + arquivoBanco))
@@ -155,7 +242,13 @@ namespace Servidor
                     con.Open();
                     con.CreateFunction("DB_NAME", () => catalogo);
                     var cmd = con.CreateCommand();
-                    cmd.CommandText = sql;
+                    Match exec = Exec.Match(sql);
+                    if (exec.Success) Procedimento(cmd, exec, valores);
+                    else
+                    {
+                        cmd.CommandText = sql;
+                        foreach (var v in valores) cmd.Parameters.AddWithValue(v.Key, v.Value);
+                    }
                     using (var r = cmd.ExecuteReader())
                     {
                         do
@@ -169,9 +262,16 @@ namespace Servidor
                                 linhas.Add(v);
                             }
                             ResultSet(w, r, linhas);
-                            Done(w, 0x11, 0xC1, linhas.Count);
+                            Done(w, 0x11, 0xC1, linhas.Count, rpc ? (byte)0xFF : (byte)0xFD);
                         } while (r.NextResult());
-                        Done(w, r.RecordsAffected >= 0 ? 0x10 : 0, 0, Math.Max(r.RecordsAffected, 0));
+                        if (!rpc) Done(w, r.RecordsAffected >= 0 ? 0x10 : 0, 0, Math.Max(r.RecordsAffected, 0));
+                        else
+                        {
+                            if (r.RecordsAffected >= 0) Done(w, 0x11, 0, r.RecordsAffected, 0xFF);
+                            w.Write((byte)0x79);
+                            w.Write(0);
+                            Done(w, 0, 0, 0, 0xFE);
+                        }
                     }
                 }
             }
@@ -242,9 +342,9 @@ namespace Servidor
             Done(w, 0x02, 0, 0);
         }
 
-        static void Done(BinaryWriter w, int status, int comando, long linhas)
+        static void Done(BinaryWriter w, int status, int comando, long linhas, byte token = 0xFD)
         {
-            w.Write((byte)0xFD);
+            w.Write(token);
             w.Write((ushort)status);
             w.Write((ushort)comando);
             w.Write(linhas);
