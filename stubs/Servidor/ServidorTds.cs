@@ -167,8 +167,9 @@ namespace Servidor
                 Erro(w, "RPC não suportado: " + procedimento);
                 return;
             }
-            var parametros = new List<KeyValuePair<string, object>>();
-            while (r.BaseStream.Position < r.BaseStream.Length)
+            string sql = null;
+            var valores = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+            for (int i = 0; r.BaseStream.Position < r.BaseStream.Length; i++)
             {
                 string nome = Encoding.Unicode.GetString(r.ReadBytes(2 * r.ReadByte()));
                 r.ReadByte();
@@ -178,11 +179,11 @@ namespace Servidor
                     Erro(w, "Tipo de parâmetro não suportado: 0x" + tipo.ToString("X2"));
                     return;
                 }
-                parametros.Add(new KeyValuePair<string, object>(nome, NVarChar(r)));
+                object valor = NVarChar(r);
+                if (i == 0) sql = (string)valor;
+                else if (i > 1) valores[nome] = valor;
             }
-            var valores = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
-            for (int i = 2; i < parametros.Count; i++) valores[parametros[i].Key] = parametros[i].Value;
-            Executar(w, (string)parametros[0].Value, valores, arquivoBanco, catalogo, true);
+            Executar(w, sql, valores, arquivoBanco, catalogo, true);
         }
 
         // Valor NVARCHAR de um parâmetro: tamanho máximo, collation e o valor (em PLP quando (max)).
