@@ -3,8 +3,10 @@ using System;
 using System.Collections;
 using System.Collections.ObjectModel;
 using System.Data;
+using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using ACCESSDB_NET_CS;
 using TRATAERRO_NET_CS;
 using Valnevex.Componentes;
@@ -69,6 +71,7 @@ namespace Testes
             Assert.Equal(new[] { "1", "2" }, Coluna(ds.Tables[0], 0));
             new DataCOM().dbSQLDsMax("SELECT ID FROM TESTE_LIMITE", 0, ref linhas, ref ds, "teste");
             Assert.Equal("3", linhas);
+            Assert.Equal(new[] { "1", "2" }, Coluna(new Acesso().Consulta("SELECT ID FROM TESTE_LIMITE ORDER BY ID", 2, "teste"), 0));
 
             new Acesso().dbSQLDs("SELECT ID FROM TESTE_LIMITE WHERE ID > 9", "SELECT", ref ret, ref linhas, ref ds, "teste");
             Assert.Equal("-99", linhas);
@@ -127,6 +130,26 @@ namespace Testes
             Assert.Contains("no such table: " + tabela + " .", ex.Message);
             Assert.EndsWith("\r\n --SQL-->>INSERT INTO " + tabela + " VALUES (1)", ex.Message);
             Assert.Contains("--SQL-->>INSERT INTO " + tabela, Log());
+        }
+
+        static ConnectionState Conexao(object acesso) =>
+            ((SqlConnection)acesso.GetType().GetField("cConn", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(acesso)).State;
+
+        // A failed command, a failed query or an SPPAR with no rows leaves the connection closed.
+        [Fact]
+        public void Erros_FechamAConexao()
+        {
+            Criar("TESTE_VAZIA", "ID INTEGER", "");
+            var dc = new DataCOM();
+            Assert.Throws<Exception>(() => dc.dbSQLExec("DELETE FROM TESTE_SEM_TABELA", "EXECUTE", ref ret, ref linhas, ""));
+            Assert.Equal(ConnectionState.Closed, Conexao(dc));
+            Assert.Throws<Exception>(() => dc.dbSQLDs("SELECT ID FROM TESTE_VAZIA", "SPPAR", ref ret, ref linhas, ref ds, ""));
+            Assert.Equal(ConnectionState.Closed, Conexao(dc));
+            Assert.Throws<Exception>(() => dc.dbSQLDsMax("SELECT ID FROM TESTE_SEM_TABELA", 1, ref linhas, ref ds, ""));
+            Assert.Equal(ConnectionState.Closed, Conexao(dc));
+            var ac = new Acesso();
+            Assert.Throws<Exception>(() => ac.ExecutarDB("DELETE FROM TESTE_SEM_TABELA", ref ret, ref linhas, ""));
+            Assert.Equal(ConnectionState.Closed, Conexao(ac));
         }
 
         [Fact]
@@ -214,6 +237,9 @@ namespace Testes
             Assert.Equal("D'Ávila", linha["NOME"]);
             Assert.Equal(DBNull.Value, linha["QUANTIDADE"]);
             Assert.Equal(1234.56, linha["VALOR"]);
+            item.Sigla = '\'';
+            Assert.Equal("1", cadastro.Incluir(item, "teste"));
+            Assert.Equal("'", cadastro.Consultar("", "", "", "teste").Rows[1]["SIGLA"]);
 
             string cifrado = CadastroTeste.Cifrar("senha secreta");
             Assert.NotEqual("senha secreta", cifrado);

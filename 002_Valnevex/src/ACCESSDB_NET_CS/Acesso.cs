@@ -121,6 +121,7 @@ namespace ACCESSDB_NET_CS
                 String xMsgErro;
                 TRATAERRO_NET_CS.ClTrataErro lObjErro = new TRATAERRO_NET_CS.ClTrataErro(cConn);
                 xMsgErro = lObjErro.Main(Erro, "ClAcesso.dbSQLExec", psSql);
+                cConn.Close();
                 throw new Exception(xMsgErro);
             }
         }
@@ -180,6 +181,7 @@ namespace ACCESSDB_NET_CS
                 String xMsgErro;
                 TRATAERRO_NET_CS.ClTrataErro lObjErro = new TRATAERRO_NET_CS.ClTrataErro(cConn);
                 xMsgErro = lObjErro.Main(Erro, "ClAcesso.dbSQLDs", psSql);
+                cConn.Close();
                 throw new Exception(xMsgErro);
             }
         }
@@ -214,6 +216,7 @@ namespace ACCESSDB_NET_CS
                 String xMsgErro;
                 TRATAERRO_NET_CS.ClTrataErro lObjErro = new TRATAERRO_NET_CS.ClTrataErro(cConn);
                 xMsgErro = lObjErro.Main(Erro, "ClAcesso.dbSQLDsMax", psSql);
+                cConn.Close();
                 throw new Exception(xMsgErro);
             }
         }
@@ -303,7 +306,7 @@ namespace ACCESSDB_NET_CS
 
             DataSet VetRetorno = new DataSet();
             if (usuario == "") { usuario = "-99"; }
-            dbSQLDs(SQL, "SELECT", ref Msg, ref LinhasAfetadas, ref VetRetorno, usuario, iGesp);
+            dbSQLDsMax(SQL, Max, ref LinhasAfetadas, ref VetRetorno, usuario, iGesp);
 
             return VetRetorno.Tables[0];
         }

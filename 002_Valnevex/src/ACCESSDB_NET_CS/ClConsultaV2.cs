@@ -109,13 +109,13 @@ namespace ACCESSDB_NET_CS
 
         protected internal string TrataSQLChr(char str)
         {
-            if ((str.Equals("")))
+            if ((str.Equals('\0')))
             {
                 return "NULL";
             }
             else
             {
-                return ("'" + str + "'");
+                return ("'" + str.ToString().Replace("'", "''") + "'");
             }
         }
 

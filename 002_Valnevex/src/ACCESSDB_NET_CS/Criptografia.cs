@@ -26,7 +26,7 @@ namespace ACCESSDB_NET_CS
                 CryptoStream cs;
                 Byte[] inputByteArray = Encoding.UTF8.GetBytes(valor);
 
-                chave = Encoding.UTF8.GetBytes(chaveCriptografia.Substring(0, 8));
+                Byte[] chave = Encoding.UTF8.GetBytes(chaveCriptografia.Substring(0, 8));
                 
                 cs = new CryptoStream(ms, des.CreateEncryptor(chave, iv), CryptoStreamMode.Write);
                 cs.Write(inputByteArray, 0, inputByteArray.Length);
@@ -49,7 +49,7 @@ namespace ACCESSDB_NET_CS
                 Byte[] inputByteArray = new byte[valor.Length];
 
                 inputByteArray = Convert.FromBase64String(valor.Replace(" ", "+"));
-                chave = Encoding.UTF8.GetBytes(chaveCriptografia.Substring(0, 8));
+                Byte[] chave = Encoding.UTF8.GetBytes(chaveCriptografia.Substring(0, 8));
                 
                 cs = new CryptoStream(ms, des.CreateDecryptor(chave, iv), CryptoStreamMode.Write);
                 cs.Write(inputByteArray, 0, inputByteArray.Length);

@@ -110,6 +110,7 @@ namespace ACCESSDB_NET_CS
             {
                 ClTrataErro trataerro = new ClTrataErro(cConn);
                 var msgErro = trataerro.Main(exe, "DataCOM.dbSQLExec", psSql);
+                cConn.Close();
                 throw new Exception(msgErro);
             }
         }
@@ -173,6 +174,7 @@ namespace ACCESSDB_NET_CS
             {
                 ClTrataErro trataerro = new ClTrataErro(cConn);
                 var msgErro = trataerro.Main(exe, "DataCOM.dbSQLDs", psSql);
+                cConn.Close();
                 throw new Exception(msgErro);
             }
         }
@@ -213,6 +215,7 @@ namespace ACCESSDB_NET_CS
             {
                 ClTrataErro trataerro = new ClTrataErro(cConn);
                 var msgErro = trataerro.Main(exe, "DataCOM.dbSQLDsMax", psSql);
+                cConn.Close();
                 throw new Exception(msgErro);
             }
         }

@@ -18,7 +18,7 @@ namespace Valnevex.Componentes
 
         protected internal string TrataSQLChr(char str)
         {
-            if (str.Equals("")) { return "NULL"; } else { return m_scSQ + str + m_scSQ; }
+            if (str.Equals('\0')) { return "NULL"; } else { return m_scSQ + str.ToString().Replace("'", "''") + m_scSQ; }
         }
 
         protected internal string TrataSQLStr(string str)
