@@ -71,6 +71,13 @@ namespace Testes
         }
 
         [Fact]
+        public void ClGeral_InteirosAcimaDe16Bits()
+        {
+            Assert.Equal(40000, ClGeral.Math_RoundDown(40000));
+            Assert.Equal(40000, ClGeral.GridMidInt(40000L));
+        }
+
+        [Fact]
         public void MsgBox_CadaTipoMostraSeuTituloEFechaComOk()
         {
             DialogResult[] resultados = new DialogResult[4];

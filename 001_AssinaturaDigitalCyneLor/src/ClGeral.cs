@@ -215,8 +215,8 @@ namespace AssinaturaDigital_CyneLor
             result = result.Replace(" O ", " o ");
             result = result.Replace(" Para ", " para ");
             result = result.Replace(" Em ", " em ");
-            result = result.Replace(" No ", " No ");
-            result = result.Replace(" Na ", " Na ");
+            result = result.Replace(" No ", " no ");
+            result = result.Replace(" Na ", " na ");
             result = result.Replace(" Ao ", " ao ");
 
             return result;
@@ -357,7 +357,7 @@ namespace AssinaturaDigital_CyneLor
         public static int GridMidInt(object value)
         {
             if (DBNull.Value.Equals(value)) return 0;
-            else return Convert.ToInt16(value);
+            else return Convert.ToInt32(value);
         }
         public static string GridMidIntComMilhar(object value)
         {
@@ -413,13 +413,13 @@ namespace AssinaturaDigital_CyneLor
             {
                 string pony2 = valor1.ToString();
                 if (pony2.LastIndexOf(",") > -1)
-                    return Convert.ToInt16(pony2.Substring(0, pony2.LastIndexOf(",")).Replace(",", "").Trim());
+                    return Convert.ToInt32(pony2.Substring(0, pony2.LastIndexOf(",")).Replace(",", "").Trim());
                 else
-                    return Convert.ToInt16(pony2);
+                    return Convert.ToInt32(pony2);
             }
             catch (Exception)
             {
-                return Convert.ToInt16(valor1);
+                return Convert.ToInt32(valor1);
             }
         }
         public static void ShowMessage(String msg, UserControls.Auxiliares.MsgBox.enTipo tipo)
@@ -431,7 +431,10 @@ namespace AssinaturaDigital_CyneLor
             }
             catch (Exception ex)
             {
-                ShowError(ex);
+                // The box itself failed: the error is logged and the text goes to the system box,
+                // not to ShowError, which would come back here.
+                new TRATAERRO_NET_CS.ClTrataErro().Main(ex, AppDomain.CurrentDomain.BaseDirectory);
+                MessageBox.Show(msg);
             }
         }
         public static void ShowError(Exception ex)
@@ -457,10 +460,10 @@ namespace AssinaturaDigital_CyneLor
         }
         public static string TrataSQLChr(char str)
         {
-            if (str.Equals(""))
+            if (str.Equals('\0'))
                 return "NULL";
             else
-                return m_scSQ + str + m_scSQ;
+                return m_scSQ + str.ToString().Replace("'", "''") + m_scSQ;
         }
         public static string TrataSQLStr(string str)
         {

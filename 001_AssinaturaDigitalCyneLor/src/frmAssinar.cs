@@ -54,6 +54,7 @@ namespace AssinaturaDigital_CyneLor
             {
                 webServiceI2GovContratos.WebServiceI2GovContratosSoapClient ws = new webServiceI2GovContratos.WebServiceI2GovContratosSoapClient();
                 m_dtResp = ws.ConsultarResp(ClGeral.BindLink(GED_AssinaturaDigital_ID), ClGeral.BindLink(UserInformations.CORP_Pessoa_ID), ClGeral.BindLink(UserInformations.SEG_Usuario_ID), ClGeral.BindLink("quasara-i2gov"));
+                ws.Close();
                 cmbResponsavel.Items.Clear();
                 cmbResponsavel.Items.Add("-- SELECIONE --");
                 foreach (DataRow dr in m_dtResp.Rows)
@@ -81,6 +82,7 @@ namespace AssinaturaDigital_CyneLor
                 lstSituacao.Items.Clear();
                 webServiceI2GovContratos.WebServiceI2GovContratosSoapClient ws = new webServiceI2GovContratos.WebServiceI2GovContratosSoapClient();
                 DataTable dt = ws.ConsultarSituacao(ClGeral.BindLink(GED_AssinaturaDigital_ID), ClGeral.BindLink("quasara-i2gov"));
+                ws.Close();
                 foreach (DataRow dr in dt.Rows)
                 {
                     ListViewItem item = new ListViewItem();
@@ -297,6 +299,7 @@ namespace AssinaturaDigital_CyneLor
                                 {
                                 }
                                 fs.Dispose();
+                                ws.Abort();
                                 throw ex;
                             }
                             fs.Dispose();
@@ -440,6 +443,7 @@ namespace AssinaturaDigital_CyneLor
                         var t = PdfTextExtractor.GetTextFromPage(reader2, i, location);
                         myLocationTextLocationStrategyList.Add(new LocalizacaoChaves(i, location));
                     }
+                    reader2.Dispose();
                 }
                 //-------------------
                 fs = new FileStream(dest, FileMode.Create);

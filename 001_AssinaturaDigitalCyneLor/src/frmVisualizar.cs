@@ -100,7 +100,7 @@ namespace AssinaturaDigital_CyneLor
                             //CAPTURAR ARQUIVO DE ACORDO COM LINK E TAMANHO E PEDAÇOS..
                             byte[] FileByte = new byte[Fsize];
                             // Exactly Fsize bytes are written. If the returned array is shorter,
-                            // Write throws and the outer catch shows the not-found warning.
+                            // Write throws and the outer catch shows the error.
                             FileByte = WSArquivo.GetDocument(ClGeral.BindLink(GED_AssinaturaDigital_Path), ClGeral.BindLink("quasara-zenrotec"));
 
                             //GRAVAR PEDAÇOS EM ARQUIVO..
@@ -124,11 +124,12 @@ namespace AssinaturaDigital_CyneLor
                                 }
                                 catch (Exception eX) { }
                             }
-                            // The outer catch only shows the not-found warning, not the exception
-                            // details.
+                            WSArquivo.Abort();
                             throw e;
                         }
                     }
+                    else
+                        WSArquivo.Abort();
                 }
                 else
                 {
@@ -142,7 +143,7 @@ namespace AssinaturaDigital_CyneLor
             }
             catch (Exception Er)
             {
-                ClGeral.ShowMessage("Arquivo não localizado!", MsgBox.enTipo.Warning);
+                ClGeral.ShowError(Er);
             }
 
             this.BringToFront();
@@ -203,6 +204,7 @@ namespace AssinaturaDigital_CyneLor
                             webView.Source = new System.Uri(GED_AssinaturaDigital_Path);
                             Application.DoEvents();
                         }
+                        f.Dispose();
                     }
                 }
 
@@ -268,9 +270,8 @@ namespace AssinaturaDigital_CyneLor
 
 
         /// <summary>
-        /// Removes each listed character wherever it appears. Only the typographic opening quote is
-        /// removed, not the straight double quote, and an empty title gives an empty suggested
-        /// name.
+        /// Removes each listed character wherever it appears, the straight and the typographic
+        /// opening double quote among them; an empty title gives an empty suggested name.
         /// </summary>
         public string TrataNomeArquivo(string value)
         {
@@ -283,6 +284,7 @@ namespace AssinaturaDigital_CyneLor
             value = value.Replace("*", "");
             value = value.Replace(":", "");
             value = value.Replace("“", "");
+            value = value.Replace("\"", "");
             value = value.Replace("^", "");
             value = value.Replace("@", "");
             value = value.Replace("{", "");
