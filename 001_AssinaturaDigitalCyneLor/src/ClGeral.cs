@@ -37,7 +37,7 @@ namespace AssinaturaDigital_CyneLor
         {
             get
             {
-                return getAppConfig("PortalAssinador").ToString(); //get from config
+                return getAppConfig("PortalAssinador"); //get from config
             }
             set
             {
@@ -116,7 +116,7 @@ namespace AssinaturaDigital_CyneLor
                 {
                     rs += " (validade até " + GridMidDt(validade) + ")";
                 }
-                return rs.Trim(); ;
+                return rs.Trim();
             }
             catch (Exception)
             {
@@ -323,12 +323,12 @@ namespace AssinaturaDigital_CyneLor
         public static string GridMidValor(object value)
         {
             if (DBNull.Value.Equals(value)) return "0,00";
-            else return String.Format("{0:n}", value).ToString();
+            else return String.Format("{0:n}", value);
         }
         public static string GridMidValorFourDecimals(object value)
         {
             if (DBNull.Value.Equals(value)) return "0,0000";
-            else return String.Format("{0:n4}", value).ToString();
+            else return String.Format("{0:n4}", value);
         }
         public static string GridMidValorFourDecimalsPorConfig(object value)
         {
@@ -339,8 +339,8 @@ namespace AssinaturaDigital_CyneLor
                 if (qtdCasas == 2) return "0,00";
                 else return "0,0000";
             else
-                if (qtdCasas == 2) return String.Format("{0:n2}", value).ToString();
-            else return String.Format("{0:n4}", value).ToString();
+                if (qtdCasas == 2) return String.Format("{0:n2}", value);
+            else return String.Format("{0:n4}", value);
 
         }
         public static string getAppConfig(string config)
@@ -374,7 +374,7 @@ namespace AssinaturaDigital_CyneLor
             if (DBNull.Value.Equals(value)) return false;
             else
             {
-                switch (IsNull(value).Trim().ToUpper().ToString())
+                switch (IsNull(value).Trim().ToUpper())
                 {
                     case "1":
                         return true;
@@ -396,8 +396,8 @@ namespace AssinaturaDigital_CyneLor
             try
             {
                 double result = valor1 / valor2;
-                string pony2 = result.ToString();
-                if (pony2.LastIndexOf(",") > -1)
+                string valorTexto = result.ToString();
+                if (valorTexto.LastIndexOf(",") > -1)
                     return Math.Ceiling(valor1 / valor2);
                 else
                     return Math.Round(valor1 / valor2);
@@ -411,11 +411,11 @@ namespace AssinaturaDigital_CyneLor
         {
             try
             {
-                string pony2 = valor1.ToString();
-                if (pony2.LastIndexOf(",") > -1)
-                    return Convert.ToInt32(pony2.Substring(0, pony2.LastIndexOf(",")).Replace(",", "").Trim());
+                string valorTexto = valor1.ToString();
+                if (valorTexto.LastIndexOf(",") > -1)
+                    return Convert.ToInt32(valorTexto.Substring(0, valorTexto.LastIndexOf(",")).Replace(",", "").Trim());
                 else
-                    return Convert.ToInt32(pony2);
+                    return Convert.ToInt32(valorTexto);
             }
             catch (Exception)
             {
