@@ -355,8 +355,6 @@ namespace AssinaturaDigital_CyneLor
             PdfStamper stamper = null;
 
             var myLocationTextLocationStrategyList = new Collection<LocalizacaoChaves>();
-            LocalizacaoChaves minhaChave = null;
-            int newPage = -1;
 
             var dateString = " em " + DateTime.Now.ToString();
             var nomeCert = cert.GetNameInfo(X509NameType.SimpleName, false).ToUpper();
@@ -405,7 +403,7 @@ namespace AssinaturaDigital_CyneLor
                 // Matches the selected combo text against rows rebuilt the same way as in
                 // PesquisarResponsavel. Any change to that text format must be made in both places
                 // or no tag is found.
-                if (((m_dtResp != null)))
+                if (m_dtResp != null)
                 {
                     String tag = "";
                     if ((m_dtResp.Rows.Count > 0) && (cmbResponsavel.SelectedItem != null))
@@ -440,7 +438,7 @@ namespace AssinaturaDigital_CyneLor
                     for (int i = 1; i <= reader2.NumberOfPages; i++)
                     {
                         var location = new MyLocationTextExtractionStrategy(m_ChaveLocalizacao, CompareOptions.None);
-                        var t = PdfTextExtractor.GetTextFromPage(reader2, i, location);
+                        PdfTextExtractor.GetTextFromPage(reader2, i, location);
                         myLocationTextLocationStrategyList.Add(new LocalizacaoChaves(i, location));
                     }
                     reader2.Dispose();
@@ -464,14 +462,12 @@ namespace AssinaturaDigital_CyneLor
                 appearance.SignatureGraphic = image;
 
 
-                float x = 0.100f, X = 0.100f, X2 = 0.100f;
-
-                x = 40;
-                X = 120;
+                float esquerda = 40;
+                float baixo = 120;
                 // The stamp runs from 40 points in to 100 points short of the right edge of the
                 // last page, e.g. 40 to 495 on a 595-wide page. The same width is used even when
                 // the key sits on another page.
-                X2 = reader.GetPageSize(reader.NumberOfPages).Width - 100;
+                float direita = reader.GetPageSize(reader.NumberOfPages).Width - 100;
 
 
 
@@ -482,7 +478,7 @@ namespace AssinaturaDigital_CyneLor
 
 
                 // Default box: bottom-left of the last page, 30 points tall, from y 120 to 150.
-                Rectangle rect3 = new iTextSharp.text.Rectangle(x, X, X2, X + (3 * 10));  // começo embaixo esquerda             
+                Rectangle rect3 = new iTextSharp.text.Rectangle(esquerda, baixo, direita, baixo + (3 * 10));  // começo embaixo esquerda             
 
                 if (PosicaoAjustadaParaFormatoDeResp == true)
                 {
@@ -495,15 +491,13 @@ namespace AssinaturaDigital_CyneLor
                         // Only the first page that holds the key is used, and only its first
                         // match. Later pages and matches are ignored.
                         if (mc.itemsChaves.myPoints.Count == 0 || chaveEncontrada) continue;
-                        minhaChave = mc;
                         // The box starts 14 points below the top of the key text and spans 30
                         // points upward.
-                        X = mc.itemsChaves.myPoints[0].Rect.Top - 14;
-                        rect3 = new iTextSharp.text.Rectangle(x, X, X2, X + (3 * 10));
+                        baixo = mc.itemsChaves.myPoints[0].Rect.Top - 14;
+                        rect3 = new iTextSharp.text.Rectangle(esquerda, baixo, direita, baixo + (3 * 10));
 
 
                         Pagina = mc.pageNum;
-                        newPage = mc.pageNum;
                         chaveEncontrada = true;
 
                     }
