@@ -94,14 +94,12 @@ namespace AssinaturaDigital_CyneLor
                         FileStream NewFile = null;
                         try
                         {
-                            MemoryStream MSFile = new MemoryStream();
                             NewFile = new FileStream(sPath, FileMode.Create, FileAccess.ReadWrite);
 
                             //CAPTURAR ARQUIVO DE ACORDO COM LINK E TAMANHO E PEDAÇOS..
-                            byte[] FileByte = new byte[Fsize];
                             // Exactly Fsize bytes are written. If the returned array is shorter,
                             // Write throws and the outer catch shows the error.
-                            FileByte = WSArquivo.GetDocument(ClGeral.BindLink(GED_AssinaturaDigital_Path), ClGeral.BindLink("quasara-zenrotec"));
+                            byte[] FileByte = WSArquivo.GetDocument(ClGeral.BindLink(GED_AssinaturaDigital_Path), ClGeral.BindLink("quasara-zenrotec"));
 
                             //GRAVAR PEDAÇOS EM ARQUIVO..
                             NewFile.Write(FileByte, 0, Fsize);
