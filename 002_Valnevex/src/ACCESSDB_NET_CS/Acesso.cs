@@ -41,11 +41,11 @@ namespace ACCESSDB_NET_CS
             {
                 cConn = new SqlConnection();
                 
-                String conHA = "StringDeConexao";
-                if (iGesp) conHA = "StringDeConexao_iGesp";
+                String stringDeConexao = "StringDeConexao";
+                if (iGesp) stringDeConexao = "StringDeConexao_iGesp";
 
-                if (ConfigurationManager.ConnectionStrings[conHA] != null)
-                    cConn.ConnectionString = ConfigurationManager.ConnectionStrings[conHA].ConnectionString;
+                if (ConfigurationManager.ConnectionStrings[stringDeConexao] != null)
+                    cConn.ConnectionString = ConfigurationManager.ConnectionStrings[stringDeConexao].ConnectionString;
                 else
                     cConn.ConnectionString = ConfigurationManager.ConnectionStrings["StringDeConexao"].ConnectionString;
 
@@ -102,7 +102,6 @@ namespace ACCESSDB_NET_CS
             {
                 if (psSql != "")
                 {
-                    SqlDataAdapter adpt = new SqlDataAdapter();
                     SqlCommand cmd = new SqlCommand(psSql, cConn);
                     switch (Tipo)
                     {
@@ -301,7 +300,6 @@ namespace ACCESSDB_NET_CS
 
         public System.Data.DataTable Consulta(String SQL, int Max, String usuario, bool iGesp = false)
         {
-            String Msg = "";
             String LinhasAfetadas = "";
 
             DataSet VetRetorno = new DataSet();

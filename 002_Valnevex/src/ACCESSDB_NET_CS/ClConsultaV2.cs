@@ -24,10 +24,10 @@ namespace ACCESSDB_NET_CS
 
         public DataTable Consulta(string SQL, string usuario)
         {
-            DataCOM oIceDB = new DataCOM();
+            DataCOM oBanco = new DataCOM();
             if (usuario == "")
                 usuario = "-99";
-            oIceDB.dbSQLDs(SQL,
+            oBanco.dbSQLDs(SQL,
                            "SELECT",
                            ref m_ParamRet,
                            ref m_LinhasAfetadas,
@@ -40,10 +40,10 @@ namespace ACCESSDB_NET_CS
 
         public System.Data.DataSet ConsultaDs(string SQL, string usuario)
         {
-            DataCOM oIceDB = new DataCOM();
+            DataCOM oBanco = new DataCOM();
             if (usuario == "")
                 usuario = "-99";
-            oIceDB.dbSQLDs(SQL,
+            oBanco.dbSQLDs(SQL,
                            "SELECT",
                            ref m_ParamRet,
                            ref m_LinhasAfetadas,

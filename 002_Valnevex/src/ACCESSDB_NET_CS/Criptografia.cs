@@ -8,7 +8,6 @@ namespace ACCESSDB_NET_CS
 {
     public class Criptografia
     {        
-        private static Byte[] chave = new Byte[] { };
         private static byte[] iv =
         { 12, 34, 56, 78, 90,
       102, 114, 126 };
@@ -46,9 +45,7 @@ namespace ACCESSDB_NET_CS
                 DESCryptoServiceProvider des = new DESCryptoServiceProvider();
                 MemoryStream ms = new MemoryStream();
                 CryptoStream cs;
-                Byte[] inputByteArray = new byte[valor.Length];
-
-                inputByteArray = Convert.FromBase64String(valor.Replace(" ", "+"));
+                Byte[] inputByteArray = Convert.FromBase64String(valor.Replace(" ", "+"));
                 Byte[] chave = Encoding.UTF8.GetBytes(chaveCriptografia.Substring(0, 8));
                 
                 cs = new CryptoStream(ms, des.CreateDecryptor(chave, iv), CryptoStreamMode.Write);

@@ -84,12 +84,10 @@ namespace ACCESSDB_NET_CS
 
             ConectaDb(iGesp);
 
-            DataSet data;
             try
             {
                 if (psSql != "")
                 {
-                    SqlDataAdapter data_adapter = new SqlDataAdapter();
                     SqlCommand cmd = new SqlCommand(psSql, cConn);
 
                     switch (Tipo)
@@ -157,8 +155,8 @@ namespace ACCESSDB_NET_CS
                             data_adapter.SelectCommand = cmd;
                             data = new DataSet("GERAL");
                             data_adapter.Fill(data, 0, 0, "GERAL");
-                            int x = data.Tables.Count - 1;
-                            ParamRet = data.Tables[x].Rows[0].ItemArray[0].ToString();
+                            int iUlt = data.Tables.Count - 1;
+                            ParamRet = data.Tables[iUlt].Rows[0].ItemArray[0].ToString();
                             LinhasAfetadas = "1";
                             break;
                     }
