@@ -18,7 +18,7 @@ namespace TRATAERRO_NET_CS
         public ClTrataErro(SqlConnection cConn)
         {
             this.lConn = cConn;
-            this.AppPath = System.AppDomain.CurrentDomain.BaseDirectory.ToString();
+            this.AppPath = System.AppDomain.CurrentDomain.BaseDirectory;
         }
 
         ////
@@ -26,7 +26,7 @@ namespace TRATAERRO_NET_CS
         ////
         public ClTrataErro()
         {
-            this.AppPath = System.AppDomain.CurrentDomain.BaseDirectory.ToString();
+            this.AppPath = System.AppDomain.CurrentDomain.BaseDirectory;
         }
         String FazTipo(String Desc)
         {
